@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Pipe : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		if(other.tag == "Player"){
+			other.SendMessage("Die");
+		}
+	}
+}
