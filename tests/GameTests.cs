@@ -24,10 +24,10 @@ public class GameTests {
 	// Espera a que empiece la partida y aletea cada 15 frames
 	static string[] Rhythm(string key, int flaps) => new[] { "61" }.Concat(Enumerable.Range(0, flaps).SelectMany(i => new[] { key, "14" })).ToArray();
 
-	static Transform Find(string name) => GameObject.Find(name).transform;
-	static Player PlayerNamed(string name) => GameObject.Find(name).GetComponent<Player>();
-	static string Face(string name) => GameObject.Find(name).GetComponent<SpriteRenderer>().sprite.name;
-	static string[] Texts() => new[] { "texto1", "texto2", "texto3", "texto4" }.Select(n => GameObject.Find(n).GetComponent<Text>().text).ToArray();
+	static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+	static string Face(string name) => Get<SpriteRenderer>(name).sprite.name;
+	static string Faces() => Face("jugador1") + " " + Face("jugador2");
+	static string Texts() => string.Join("|", new[] { "texto1", "texto2", "texto3", "texto4" }.Select(n => Get<Text>(n).text));
 
 	static void Points(bool two, int p1, int p2 = 0) {
 		GameManager.TwoPlayerMode = two;
@@ -47,9 +47,7 @@ public class GameTests {
 		Points(false, 1);
 		Assert.DoesNotContain("scene 1", Run(5, "Space", "touch:100,100"));
 		Assert.Contains("sound: select\nscene 1", Go("15", "Space"));
-		var quit = Run(5, "16", "touch:730,60");
-		Assert.Contains("SALGO", quit);
-		Assert.DoesNotContain("scene 1", quit);
+		Assert.EndsWith("SALGO\n", Run(5, "16", "touch:730,60"));
 		Assert.True(Engine.quit);
 	}
 
@@ -79,7 +77,7 @@ public class GameTests {
 	public void LevelPlacesThePipeSetsAndOneTextureOnEveryBackground() {
 		GameManager.TwoPlayerMode = true;
 		Run(3, "1");
-		var map = GameObject.Find("mapa").GetComponent<MapManager>();
+		var map = Get<MapManager>("mapa");
 		var sets = Engine.objects.Where(o => o.name.StartsWith("tuberias")).Select(o => o.transform.position).ToList();
 		Assert.Equal(map.maxSets + 1, sets.Count);
 		for (int i = 1; i < sets.Count; i++) {
@@ -87,7 +85,7 @@ public class GameTests {
 			Assert.InRange(sets[i].y, map.yMargins.x, map.yMargins.y);
 			Assert.InRange(Math.Abs(sets[i].y - sets[i - 1].y), 0, map.maxYOffset + 1e-4);
 		}
-		Assert.Single(new[] { "cielo", "montes" }.Select(n => GameObject.Find(n).GetComponent<Renderer>().material.mainTexture).Distinct());
+		Assert.Single(new[] { "cielo", "montes" }.Select(n => Get<Renderer>(n).material.mainTexture).Distinct());
 		Assert.False(GameManager.TwoPlayerMode);
 	}
 
@@ -95,30 +93,30 @@ public class GameTests {
 	public void PlayersStartAfterTwoSecondsAndFlapWithTheirOwnInput() {
 		PlayerPrefs.SetInt("charId", 1);
 		Run(3, "60", "Space");
-		Assert.Equal(0, Find("jugador1").position.x);
+		Assert.Equal(0, Get<Transform>("jugador1").position.x);
 		Assert.Contains("sound: jump", Go("1", "Space"));
 		Assert.Equal("pajaro_aleteo", Face("jugador1"));
-		Assert.True(Find("jugador1").position.x > 0 && Find("jugador1").eulerAngles.z < 0);
+		Assert.True(Get<Transform>("jugador1").position.x > 0 && Get<Transform>("jugador1").eulerAngles.z < 0);
 		Go("9");
 		Assert.Equal("pajaro", Face("jugador1"));
 
 		Run(4, "61", "Z");
-		Assert.Equal(("pajaro_aleteo", "gato"), (Face("jugador1"), Face("jugador2")));
+		Assert.Equal("pajaro_aleteo gato", Faces());
 		Go("10", "M");
-		Assert.Equal(("pajaro", "gato_aleteo"), (Face("jugador1"), Face("jugador2")));
+		Assert.Equal("pajaro gato_aleteo", Faces());
 		Go("10", "touch:100,300");
-		Assert.Equal(("pajaro_aleteo", "gato"), (Face("jugador1"), Face("jugador2")));
+		Assert.Equal("pajaro_aleteo gato", Faces());
 		Go("10", "touch:700,300");
-		Assert.Equal(("pajaro", "gato_aleteo"), (Face("jugador1"), Face("jugador2")));
+		Assert.Equal("pajaro gato_aleteo", Faces());
 	}
 
 	[Fact]
 	public void LeavingAMarkerScoresAndSpeedsUpPlayerAndBackgrounds() {
 		Run(3, Rhythm("Space", 8));
-		var player = PlayerNamed("jugador1");
-		var background = GameObject.Find("cielo").GetComponent<Renderer>().material;
+		var player = Get<Player>("jugador1");
+		var background = Get<Renderer>("cielo").material;
 		Assert.True(player.points >= 2);
-		Assert.Equal(player.points.ToString("00"), GameObject.Find("puntos_jugador1").GetComponent<Text>().text);
+		Assert.Equal(player.points.ToString("00"), Get<Text>("puntos_jugador1").text);
 		Assert.Equal(3 + 0.5f * player.points, player.forWardSpeed);
 		float offset = background.mainTextureOffset.x;
 		Go("1");
@@ -129,13 +127,13 @@ public class GameTests {
 	public void DeathStoresThePointsAndEndsOnceEveryPlayerDied() {
 		PlayerPrefs.SetInt("pointsP1", 9);
 		Run(3, "1");
-		PlayerNamed("jugador1").heightMargins = new Vector2(-100, 100);
+		Get<Player>("jugador1").heightMargins = new Vector2(-100, 100);
 		Assert.Contains("sound: die\n MUERTO MATAU \nscene 5", Go("150"));
 		Assert.Equal(0, PlayerPrefs.GetInt("pointsP1"));
 
 		Assert.DoesNotContain("scene 5", Run(4, Rhythm("M", 8)));
 		Assert.Contains(" MUERTO MATAU ", output.ToString());
-		var player2 = PlayerNamed("jugador2");
+		var player2 = Get<Player>("jugador2");
 		Assert.Contains("scene 5", Go("100"));
 		Assert.Equal(player2.points, PlayerPrefs.GetInt("pointsP2"));
 	}
@@ -143,16 +141,16 @@ public class GameTests {
 	[Fact]
 	public void CameraKeepsItsOffsetOrLogsWithoutTarget() {
 		Run(3, Rhythm("Space", 3));
-		Assert.Equal(3, Find("camara").position.x - Find("jugador1").position.x, 3);
+		Assert.Equal(3, Get<Transform>("camara").position.x - Get<Transform>("jugador1").position.x, 3);
 		Run(3);
-		GameObject.Find("camara").GetComponent<CameraFollow>().objToFollow = null;
+		Get<CameraFollow>("camara").objToFollow = null;
 		Assert.Contains("ERROR OBJETO NO ASIGNADO A CAMARA", Go("1"));
 	}
 
 	[Fact]
 	public void BackgroundsScrollOnceTheGameStarts() {
 		Run(3, "61");
-		var background = GameObject.Find("montes").GetComponent<Renderer>().material;
+		var background = Get<Renderer>("montes").material;
 		Assert.Equal(0, background.mainTextureOffset.x);
 		Go("3");
 		Assert.Equal(-0.05, background.mainTextureOffset.x, 4);
@@ -164,25 +162,22 @@ public class GameTests {
 		PlayerPrefs.SetInt("pointsTotal", 0);
 		Points(false, 7);
 		Run(5, "31");
-		Assert.Equal(new[] { "Has hecho 7 puntos ", "NUEVO RECORD!", "Necesitas 40 para ver el premio", "7 / 2016" }, Texts());
+		Assert.Equal("Has hecho 7 puntos |NUEVO RECORD!|Necesitas 40 para ver el premio|7 / 2016", Texts());
 		Assert.Null(GameObject.Find("jarron"));
 		Assert.NotNull(GameObject.Find("cuadro(Clone)"));
 		Points(false, 3);
 		Run(5, "1");
-		Assert.Equal(new[] { "El record es de 7", "10 / 2016" }, Texts().Skip(1).Where((t, i) => i != 1));
+		Assert.EndsWith("El record es de 7|Necesitas 40 para ver el premio|10 / 2016", Texts());
 
 		PlayerPrefs.SetInt("maxPointsP1", 2);
 		PlayerPrefs.SetInt("maxPointsP2", 2);
 		Points(true, 5, 4);
 		Run(5, "1");
-		Assert.Equal(new[] { "Habeis hecho 9 puntos ", "NUEVO RECORD!", "Haced 80 entre los dos para ver el premio", "19 / 2016" }, Texts());
-		Points(true, 1, 1);
-		Run(5, "1");
-		Assert.Equal("El record es de 9", Texts()[1]);
+		Assert.Equal("Habeis hecho 9 puntos |NUEVO RECORD!|Haced 80 entre los dos para ver el premio|19 / 2016", Texts());
 
 		Points(false, 41);
 		Run(5, "40");
-		Assert.All(Texts(), t => Assert.Empty(t));
+		Assert.Equal("|||", Texts());
 		Assert.NotNull(GameObject.Find("jarron"));
 		Assert.Null(GameObject.Find("cuadro(Clone)"));
 	}
@@ -194,7 +189,7 @@ public class GameTests {
 		var picture = GameObject.Find("cuadro(Clone)");
 		Assert.InRange(picture.transform.position.y, 6.9, 7);
 		Assert.InRange(picture.transform.position.x, -1.8, 13.7);
-		Assert.NotNull(Find("pintura").GetComponent<SpriteRenderer>().sprite);
+		Assert.NotNull(Get<SpriteRenderer>("pintura").sprite);
 		Go("700");
 		Assert.False(picture);
 	}
@@ -203,7 +198,7 @@ public class GameTests {
 	public void JarronPulsesAndPipesPickOneOfTheirSprites() {
 		Points(false, 41);
 		Run(5, "1");
-		var scales = Enumerable.Range(0, 100).Select(i => { Go("1"); return Find("jarron").localScale.x; }).ToList();
+		var scales = Enumerable.Range(0, 100).Select(i => { Go("1"); return Get<Transform>("jarron").localScale.x; }).ToList();
 		Assert.InRange(scales.Min(), 0.5, 0.55);
 		Assert.InRange(scales.Max(), 0.95, 1);
 

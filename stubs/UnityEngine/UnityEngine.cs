@@ -1,4 +1,4 @@
-// Sustituto del motor Unity (no es Unity): lo que llaman los scripts y la parte del anfitrion (frames, escenas, entrada, colisiones, pantalla).
+// Sustituto del motor Unity (no es Unity): lo que llaman los scripts y la parte del anfitrion.
 using System;
 using System.Collections.Generic;
 using System.Linq;
