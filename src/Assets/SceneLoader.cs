@@ -30,7 +30,7 @@ public class SceneLoader : MonoBehaviour {
 			for (int i = 0; i < Input.touchCount; i++) {
 				Touch touch = Input.GetTouch(i);
 				if (touch.phase == TouchPhase.Began) {
-					RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint ( (Vector3)Input.GetTouch(i).position) , Vector2.zero);
+					RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint ( Input.GetTouch(i).position) , Vector2.zero);
 					if(hit){
 						print("SALGO");
 						Application.Quit();
